@@ -105,14 +105,17 @@ namespace UnityEngine
             {
                 foreach (Component component in obj.components.ToArray())
                 {
-                    if (component is MonoBehaviour script && Live(script) && !script.started)
+                    if (component is MonoBehaviour script && Live(script))
                     {
-                        script.started = true;
-                        Send(script, "Start");
-                    }
-                    if (component is MonoBehaviour again && Live(again))
-                    {
-                        Send(again, message);
+                        if (!script.started)
+                        {
+                            script.started = true;
+                            Send(script, "Start");
+                        }
+                        if (Live(script))
+                        {
+                            Send(script, message);
+                        }
                     }
                 }
             }
