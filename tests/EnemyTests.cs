@@ -5,13 +5,20 @@ public class EnemyTests : Scene
 {
     static GameObject Shoot(float x, float y) => Spawn(Script<CannonController>("Spaceship").bullet, x, y);
 
-    [Fact]
-    public void AsteroidsFallAndCountAKillOnlyWhenShot()
+    /// <summary>Defense after its first frame, its Level Manager held from spawning more.</summary>
+    static LevelController DefenseWithoutSpawns()
     {
         Game.Start("Defense");
         Game.Play(1);
         LevelController level = Script<LevelController>("Level Manager");
         level.cooldown = 1000;
+        return level;
+    }
+
+    [Fact]
+    public void AsteroidsFallAndCountAKillOnlyWhenShot()
+    {
+        LevelController level = DefenseWithoutSpawns();
         GameObject missed = Spawn(level.asteroid, 3, -4);
         GameObject shot = Spawn(level.asteroid, -3, 0);
         Game.Play(30);
@@ -27,10 +34,7 @@ public class EnemyTests : Scene
     [Fact]
     public void JosephineSplitsWithoutAKillAndEachPartCountsOne()
     {
-        Game.Start("Defense");
-        Game.Play(1);
-        LevelController level = Script<LevelController>("Level Manager");
-        level.cooldown = 1000;
+        LevelController level = DefenseWithoutSpawns();
         GameObject whole = Spawn(level.josephine, -2, 3);
         Game.Play(60);
         Assert.Equal(2, whole.transform.position.y, 2);
