@@ -136,7 +136,7 @@ public class LevelController : MonoBehaviour
             }
         }
 
-        if(sceneName == "Fun" && cooldown <= 0)
+        if(sceneName == "Fun" && spawnNumber > 0 && cooldown <= 0)
         {
             dir = transform.rotation;
 

@@ -64,8 +64,9 @@ public class MenuController : MonoBehaviour
     
     public void StartGame()
     {
-        // Resets time scale in case the game was left paused before returning to the menu.
+        // Resets time scale and pause in case the game was left paused before returning to the menu.
         Time.timeScale = 1;
+        isPaused = false;
         sceneManager.GetComponent<SceneController>().ChangeScene("Resume");
     }
 
